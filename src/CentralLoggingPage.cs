@@ -64,7 +64,7 @@ namespace Microsoft.Web.Management.Iis.Client
         {
             get
             {
-                return base.HasChanges;
+                return HasChanges;
             }
         }
 
