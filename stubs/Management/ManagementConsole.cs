@@ -147,6 +147,7 @@ namespace Microsoft.Web.Management.Host
         private void ShowPage(ModulePage page)
         {
             pagePanel.Controls.Clear();
+            page.Dock = DockStyle.Fill;
             pagePanel.Controls.Add(page);
             _page = page;
             UpdatePageState(page);
@@ -172,7 +173,7 @@ namespace Microsoft.Web.Management.Host
             this.pagesListBox.DisplayMember = "Title";
             this.pagesListBox.Dock = System.Windows.Forms.DockStyle.Left;
             this.pagesListBox.Name = "pagesListBox";
-            this.pagesListBox.Size = new System.Drawing.Size(180, 480);
+            this.pagesListBox.Size = new System.Drawing.Size(180, 560);
             this.pagesListBox.TabIndex = 1;
             this.pagesListBox.SelectedIndexChanged += new System.EventHandler(this.OnPagesListBoxSelectedIndexChanged);
             // 
@@ -220,19 +221,18 @@ namespace Microsoft.Web.Management.Host
             this.tasksPanel.Dock = System.Windows.Forms.DockStyle.Right;
             this.tasksPanel.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.tasksPanel.Name = "tasksPanel";
-            this.tasksPanel.Size = new System.Drawing.Size(200, 480);
+            this.tasksPanel.Size = new System.Drawing.Size(220, 560);
             this.tasksPanel.TabIndex = 3;
             // 
             // pagePanel
             // 
-            this.pagePanel.AutoScroll = true;
             this.pagePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pagePanel.Name = "pagePanel";
             this.pagePanel.TabIndex = 2;
             // 
             // ManagementConsole
             // 
-            this.ClientSize = new System.Drawing.Size(900, 520);
+            this.ClientSize = new System.Drawing.Size(900, 600);
             this.Controls.Add(this.pagePanel);
             this.Controls.Add(this.tasksPanel);
             this.Controls.Add(this.pagesListBox);
