@@ -331,7 +331,7 @@ namespace Microsoft.Web.Management.Iis.Client
             toolTip1.SetToolTip(loggingModeSiteRadioButton, "<system.applicationHost>\r\n  <log centralLogFileMode=\"Site\"/>\r\n</system.applicationHost>");
             toolTip1.SetToolTip(loggingModeCentralBinaryRadioButton, "<system.applicationHost>\r\n  <log centralLogFileMode=\"CentralBinary\"/>\r\n</system.applicationHost>");
             toolTip1.SetToolTip(loggingModeCentralW3cRadioButton, "<system.applicationHost>\r\n  <log centralLogFileMode=\"CentralW3c\"/>\r\n</system.applicationHost>");
-            toolTip1.SetToolTip(logInUtf8CheckBox, "<system.webServer>\r\n  <httpLogging logInUTF8=\"" + logInUtf8CheckBox.Checked + "\" />\r\n</system.webServer>");
+            toolTip1.SetToolTip(logInUtf8CheckBox, "<system.applicationHost>\r\n  <log logInUTF8=\"" + logInUtf8CheckBox.Checked + "\" />\r\n</system.applicationHost>");
         }
 
         private void UpdateState(bool isDirty)
