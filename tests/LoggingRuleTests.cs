@@ -1,0 +1,63 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Logging.Tests
+{
+    /// <summary>
+    /// The rules that the jobs rest on: locks, the site page under central logging, a failed
+    /// load, and the tooltips' configuration XML.
+    /// </summary>
+    public class LoggingRuleTests
+    {
+        [Theory]
+        [InlineData("<httpLogging ", true, false)]
+        [InlineData("<log ", false, true)]
+        public void LockedElementDisablesItsGroupOnly(string element, bool resourcesLocked, bool modeLocked)
+        {
+            using (ConsoleFixture console = new ConsoleFixture(null, config => config.Replace(element, element + "lockItem=\"true\" ")))
+            {
+                Assert.Equal(!resourcesLocked, console.Find<GroupBox>("resourcesToLogGroupBox").Enabled);
+                Assert.Equal(!modeLocked, console.Find<GroupBox>("loggingModeGroupBox").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SitePageIsDisabledUnderCentralLogging()
+        {
+            using (ConsoleFixture console = new ConsoleFixture("Default Web Site", config => config.Replace("centralLogFileMode=\"Site\"", "centralLogFileMode=\"CentralBinary\"")))
+            {
+                Assert.False(console.Find<GroupBox>("siteLoggingSettingsGroupBox").Enabled);
+                Assert.Contains(console.Find<FlowLayoutPanel>("tasksPanel").Controls.OfType<Label>(), label => label.Text == "The server is configured for central logging.");
+            }
+        }
+
+        [Fact]
+        public void FailedLoadLeavesThePageAsItWas()
+        {
+            using (ConsoleFixture console = new ConsoleFixture(null, config => config.Replace("logInUTF8=\"true\"", "logInUTF8=\"false\"")))
+            {
+                File.Delete(console.ConfigurationPath);
+                console.Click("refreshButton");
+
+                Assert.False(console.Find<CheckBox>("logInUtf8CheckBox").Checked);
+                Assert.True(console.Find<CheckBox>("enableLoggingCheckBox").Checked);
+                Assert.False(console.Find<Button>("applyButton").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ServerPageTooltipsShowTheElementsTheyMapTo()
+        {
+            using (ConsoleFixture console = new ConsoleFixture())
+            {
+                ToolTip toolTip = (ToolTip)console.Page.GetType().GetField("toolTip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(console.Page);
+
+                Assert.Contains("<log logInUTF8=\"True\" />", toolTip.GetToolTip(console.Find<CheckBox>("logInUtf8CheckBox")));
+                Assert.Contains("<httpLogging dontLog=\"False\" />", toolTip.GetToolTip(console.Find<CheckBox>("enableLoggingCheckBox")));
+            }
+        }
+    }
+}
