@@ -42,7 +42,7 @@ namespace Microsoft.Web.Management.Host
 
             ModuleDefinition definition = provider.GetModuleDefinition();
             Module module = (Module)Activator.CreateInstance(Type.GetType(definition.ClientModuleTypeName, true));
-            module.Initialize(this, new ModuleInfo(definition.Name));
+            module.Initialize(this, new ModuleInfo());
             Text = definition.Name + " - " + (siteName ?? applicationHostConfigurationPath);
 
             foreach (ModulePageInfo pageInfo in _pages)

@@ -45,12 +45,9 @@ namespace Microsoft.Web.Management.Server
 
     public sealed class ModuleInfo
     {
-        internal ModuleInfo(string name)
+        internal ModuleInfo()
         {
-            Name = name;
         }
-
-        public string Name { get; private set; }
     }
 
     public sealed class ModuleDefinition
