@@ -8,7 +8,8 @@ namespace Logging.Tests
 {
     /// <summary>
     /// The rules that the jobs rest on: locks, the site page under central logging, a failed
-    /// load, and the tooltips' configuration XML.
+    /// load, the schema's defaults for attributes the file leaves out, and the tooltips'
+    /// configuration XML.
     /// </summary>
     public class LoggingRuleTests
     {
@@ -45,6 +46,26 @@ namespace Logging.Tests
                 Assert.False(console.Find<CheckBox>("logInUtf8CheckBox").Checked);
                 Assert.True(console.Find<CheckBox>("enableLoggingCheckBox").Checked);
                 Assert.False(console.Find<Button>("applyButton").Enabled);
+            }
+        }
+
+        [Fact]
+        public void AttributesTheFileLeavesOutReadAsTheSchemaDefaults()
+        {
+            using (ConsoleFixture console = new ConsoleFixture(null, config => "<configuration><system.applicationHost><log centralLogFileMode=\"CentralBinary\" /></system.applicationHost>"
+                + "<system.webServer><httpLogging selectiveLogging=\"LogError\" /></system.webServer></configuration>"))
+            {
+                Assert.True(console.Find<CheckBox>("enableLoggingCheckBox").Checked);
+                Assert.True(console.Find<RadioButton>("resourcesToLogFailedRadioButton").Checked);
+                Assert.True(console.Find<RadioButton>("loggingModeCentralBinaryRadioButton").Checked);
+                Assert.True(console.Find<CheckBox>("logInUtf8CheckBox").Checked);
+
+                console.Find<CheckBox>("logInUtf8CheckBox").Checked = false;
+                console.Click("applyButton");
+
+                Assert.Equal("false", (string)console.Element("system.applicationHost/log").Attribute("logInUTF8"));
+                Assert.Equal("false", (string)console.Element("system.webServer/httpLogging").Attribute("dontLog"));
+                Assert.Equal("LogError", (string)console.Element("system.webServer/httpLogging").Attribute("selectiveLogging"));
             }
         }
 

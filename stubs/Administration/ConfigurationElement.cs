@@ -20,6 +20,22 @@ namespace Microsoft.Web.Administration
             { "logFormat", new[] { "IIS", "NCSA", "W3C", "Custom" } },
         };
 
+        // The schema's defaults, read for an attribute that the file leaves out.
+        private static readonly Dictionary<string, string> DefaultValues = new Dictionary<string, string>
+        {
+            { "dontLog", "false" },
+            { "selectiveLogging", "LogAll" },
+            { "centralLogFileMode", "Site" },
+            { "logInUTF8", "true" },
+            { "enabled", "true" },
+            { "directory", @"%SystemDrive%\inetpub\logs\LogFiles" },
+            { "period", "Daily" },
+            { "truncateSize", "20971520" },
+            { "localTimeRollover", "false" },
+            { "logFormat", "W3C" },
+            { "logExtFileFlags", "Date, Time, ClientIP, UserName, ServerIP, Method, UriStem, UriQuery, HttpStatus, Win32Status, ServerPort, UserAgent, HttpSubStatus" },
+        };
+
         private readonly XElement _element;
 
         internal ConfigurationElement(XElement element)
@@ -49,7 +65,7 @@ namespace Microsoft.Web.Administration
             {
                 string text = (string)_element.Attribute(attributeName);
                 string[] names;
-                if (text == null)
+                if (text == null && !DefaultValues.TryGetValue(attributeName, out text))
                 {
                     return null;
                 }
