@@ -179,10 +179,10 @@ namespace Microsoft.Web.Management.Iis.Client
         protected override bool ApplyChanges()
         {
             bool success = false;
-            GetSettingsFromUI();
 
             try
             {
+                GetSettingsFromUI();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
                 if (_loggingMode == LoggingMode.Site)
@@ -199,6 +199,8 @@ namespace Microsoft.Web.Management.Iis.Client
                 }
 
                 success = true;
+                // The dirty flag is cleared only once the update succeeded.
+                _hasChanges = false;
             }
             catch (Exception ex)
             {
@@ -208,8 +210,6 @@ namespace Microsoft.Web.Management.Iis.Client
             finally
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                // The dirty flag is cleared whether or not the update succeeded.
-                _hasChanges = false;
                 UpdateState(false);
                 Update();
             }
@@ -279,7 +279,10 @@ namespace Microsoft.Web.Management.Iis.Client
                     InitializeUI();
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                DisplayErrorMessage(e.Error ?? ex, Resources.ResourceManager);
+            }
         }
 
         /// <summary>

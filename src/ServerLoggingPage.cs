@@ -123,11 +123,11 @@ namespace Microsoft.Web.Management.Iis.Client
         {
             bool result = false;
 
-            //Update local member variables with the values from the UI
-            GetSettingsFromUI();
-
             try
             {
+                //Update local member variables with the values from the UI
+                GetSettingsFromUI();
+
                 Cursor.Current = Cursors.WaitCursor;
                 // Key 11 holds the central log file settings (mode and UTF-8); key 15 holds the
                 // httpLogging settings (dontLog and selective logging).
@@ -136,7 +136,8 @@ namespace Microsoft.Web.Management.Iis.Client
                 PropertyBag logSettings2 = (PropertyBag) _properties[15];
                 _moduleProxy.UpdateHttpLogSettings(logSettings2);
                 result = true;
-
+                // Cleared only once both updates are saved, so a failed save stays pending.
+                _hasChanges = false;
             }
             catch (Exception ex)
             {
@@ -146,9 +147,6 @@ namespace Microsoft.Web.Management.Iis.Client
             finally
             {
                 Cursor.Current = Cursors.Default;
-                // Cleared even when the update fails, so a failed save leaves the page looking
-                // unchanged while the UI still shows the edited values.
-                _hasChanges = false;
                 UpdateState(false);
                 Update();
             }
@@ -187,8 +185,8 @@ namespace Microsoft.Web.Management.Iis.Client
 
         /// <summary>
         /// Runs when loading finishes. Keys 0 and 1 of the httpLogging bag are dontLog and
-        /// selectiveLogging, and key 40 of each bag is its lock flag. Every exception is swallowed,
-        /// so a bad or missing entry leaves the page on its previous values.
+        /// selectiveLogging, and key 40 of each bag is its lock flag. A failed load or a bad or
+        /// missing entry is shown to the user and leaves the controls on their previous values.
         /// </summary>
         private void EndGetProperties(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -208,8 +206,10 @@ namespace Microsoft.Web.Management.Iis.Client
                     InitializeUI();
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                DisplayErrorMessage(e.Error ?? ex, Resources.ResourceManager);
+            }
         }
 
         private void GetSettings()

@@ -68,10 +68,10 @@ namespace Microsoft.Web.Management.Iis.Client {
         protected override bool ApplyChanges() {
             bool succeeded = false;
 
-            // Get the configuration settings from the UI
-            GetSettingsFromUI();
-
             try {
+                // Get the configuration settings from the UI
+                GetSettingsFromUI();
+
                 Cursor.Current = Cursors.WaitCursor;
 
                 // GetSettingsFromUI has just copied the control values into this bag, so it is
@@ -79,6 +79,8 @@ namespace Microsoft.Web.Management.Iis.Client {
                 PropertyBag wizSettings = (PropertyBag)_properties[14];
                 _moduleProxy.UpdateSiteSettings(wizSettings);
                 succeeded = true;
+                // The dirty flag is cleared only once the update succeeded.
+                _hasChanges = false;
             }
             catch (Exception ex) {
                 DisplayErrorMessage(ex, Resources.ResourceManager);
@@ -86,7 +88,6 @@ namespace Microsoft.Web.Management.Iis.Client {
             }
             finally {
                 Cursor.Current = Cursors.Default;
-                _hasChanges = false;
 
                 // Refresh the UI
                 UpdateState(false);
@@ -148,8 +149,9 @@ namespace Microsoft.Web.Management.Iis.Client {
                     InitializeUI();
                 }
             }
-            catch {
-                // Ignore side-effects of execution failures
+            catch (Exception ex) {
+                // A failed load, or a value the controls cannot take, is shown to the user.
+                DisplayErrorMessage(e.Error ?? ex, Resources.ResourceManager);
             }
         }
 

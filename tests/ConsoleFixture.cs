@@ -69,15 +69,16 @@ namespace Logging.Tests
         }
 
         /// <summary>
-        /// Runs the action that opens a modal form, and handles that form while it is open.
+        /// Runs the action that opens a modal form, and handles that form while it is open; the
+        /// action may be the opening of a console.
         /// </summary>
-        public Form WithModal(Action open, Action<Form> handle)
+        public static Form WithModal(Action open, Action<Form> handle)
         {
             Form modal = null;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                modal = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form != Console && form.Visible);
+                modal = Application.OpenForms.Cast<Form>().FirstOrDefault(form => !(form is ManagementConsole) && form.Visible);
                 if (modal != null)
                 {
                     timer.Stop();
@@ -85,8 +86,14 @@ namespace Logging.Tests
                 }
             };
             timer.Start();
-            open();
-            timer.Dispose();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
             Assert.NotNull(modal);
             return modal;
         }

@@ -165,7 +165,7 @@ namespace Logging.Tests
         {
             using (ConsoleFixture console = new ConsoleFixture("Default Web Site"))
             {
-                console.WithModal(() => console.Click("ShowAdvanced"), dialog =>
+                ConsoleFixture.WithModal(() => console.Click("ShowAdvanced"), dialog =>
                 {
                     Assert.True(((CheckBox)dialog.Controls.Find("userNameCheckBox", true).Single()).Checked);
                     ((CheckBox)dialog.Controls.Find("cookieCheckBox", true).Single()).Checked = true;
@@ -174,7 +174,7 @@ namespace Logging.Tests
                 });
                 Assert.False(console.Find<Button>("applyButton").Enabled);
 
-                console.WithModal(() => console.Click("ShowAdvanced"), dialog =>
+                ConsoleFixture.WithModal(() => console.Click("ShowAdvanced"), dialog =>
                 {
                     ((CheckBox)dialog.Controls.Find("cookieCheckBox", true).Single()).Checked = true;
                     ((CheckBox)dialog.Controls.Find("userNameCheckBox", true).Single()).Checked = false;
@@ -196,10 +196,11 @@ namespace Logging.Tests
             {
                 File.WriteAllText(console.ConfigurationPath, "not a configuration file");
                 console.Find<CheckBox>("logInUtf8CheckBox").Checked = false;
-                Form message = console.WithModal(() => console.Click("applyButton"), dialog => dialog.Close());
+                Form message = ConsoleFixture.WithModal(() => console.Click("applyButton"), dialog => dialog.Close());
 
                 Assert.Equal(console.Console.Text, message.Text);
                 Assert.Equal("not a configuration file", File.ReadAllText(console.ConfigurationPath));
+                Assert.True(console.Find<Button>("applyButton").Enabled);
             }
         }
     }

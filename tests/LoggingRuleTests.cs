@@ -36,16 +36,35 @@ namespace Logging.Tests
         }
 
         [Fact]
-        public void FailedLoadLeavesThePageAsItWas()
+        public void FailedLoadIsShownAndLeavesThePageAsItWas()
         {
             using (ConsoleFixture console = new ConsoleFixture(null, config => config.Replace("logInUTF8=\"true\"", "logInUTF8=\"false\"")))
             {
                 File.Delete(console.ConfigurationPath);
-                console.Click("refreshButton");
+                ConsoleFixture.WithModal(() => console.Click("refreshButton"), dialog => dialog.Close());
 
                 Assert.False(console.Find<CheckBox>("logInUtf8CheckBox").Checked);
                 Assert.True(console.Find<CheckBox>("enableLoggingCheckBox").Checked);
                 Assert.False(console.Find<Button>("applyButton").Enabled);
+
+                ConsoleFixture.WithModal(() => console.Click("ConfigureSiteDefaults"), dialog => dialog.Close());
+                console.Find<CheckBox>("enableLoggingCheckBox").Checked = true;
+                ConsoleFixture.WithModal(() => console.Click("applyButton"), dialog => dialog.Close());
+                Assert.True(console.Find<Button>("applyButton").Enabled);
+            }
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("Default Web Site")]
+        public void ApplyAfterAFailedFirstLoadShowsTheError(string siteName)
+        {
+            ConsoleFixture console = null;
+            ConsoleFixture.WithModal(() => console = new ConsoleFixture(siteName, config => "not a configuration file"), dialog => dialog.Close());
+            using (console)
+            {
+                console.Find<CheckBox>("enableLoggingCheckBox").Checked = true;
+                ConsoleFixture.WithModal(() => console.Click("applyButton"), dialog => dialog.Close());
             }
         }
 
