@@ -374,7 +374,7 @@ namespace Microsoft.Web.Management.Iis.Client
             propertyBag[(int)ConfigurationProperty.Directory] = _directory;
             // Converts the megabytes from the spinner back to bytes for storage; for example 20
             // becomes 20971520.
-            long truncateSize = _truncateSize * 1024 * 1024;
+            long truncateSize = (long)_truncateSize * 1024 * 1024;
             propertyBag[(int)ConfigurationProperty.TruncateSize] = truncateSize;
             propertyBag[(int)ConfigurationProperty.LocalTimeRollover] = _localTimeRollover;
             
@@ -459,8 +459,8 @@ namespace Microsoft.Web.Management.Iis.Client
             }
 
             this.rolloverCheckBox.Checked = _localTimeRollover;
-            // The spinner keeps the default NumericUpDown range, so a value outside 0 to 100
-            // throws ArgumentOutOfRangeException.
+            // The spinner takes 0 to 4095 MB, the whole megabytes under the 4 GB that truncateSize
+            // takes; a value outside that range throws ArgumentOutOfRangeException.
             this.fileSizeNumericUpDown.Value = _truncateSize;
 
             switch (_logFileFormat)
@@ -733,6 +733,11 @@ namespace Microsoft.Web.Management.Iis.Client
             // 
             this.fileSizeNumericUpDown.Enabled = false;
             this.fileSizeNumericUpDown.Location = new System.Drawing.Point(32, 139);
+            this.fileSizeNumericUpDown.Maximum = new decimal(new int[] {
+            4095,
+            0,
+            0,
+            0});
             this.fileSizeNumericUpDown.Name = "fileSizeNumericUpDown";
             this.fileSizeNumericUpDown.Size = new System.Drawing.Size(62, 20);
             this.fileSizeNumericUpDown.TabIndex = 5;

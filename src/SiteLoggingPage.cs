@@ -215,7 +215,7 @@ namespace Microsoft.Web.Management.Iis.Client {
             settingsProps[5] = _directory;
             // This converts the megabytes shown in the spinner back to bytes for the server. For
             // example, 5 becomes 5 * 1024 * 1024 = 5242880.
-            long truncateInBytes = _truncateSize * 1024 * 1024;
+            long truncateInBytes = (long)_truncateSize * 1024 * 1024;
             settingsProps[7] = truncateInBytes;
             settingsProps[8] = _localTimeRollover;
             // The field flags are not edited on this page. They come from the last load or from
@@ -587,6 +587,11 @@ namespace Microsoft.Web.Management.Iis.Client {
             // 
             this.fileSizeNumericUpDown.Enabled = false;
             this.fileSizeNumericUpDown.Location = new System.Drawing.Point(32, 139);
+            this.fileSizeNumericUpDown.Maximum = new decimal(new int[] {
+            4095,
+            0,
+            0,
+            0});
             this.fileSizeNumericUpDown.Name = "fileSizeNumericUpDown";
             this.fileSizeNumericUpDown.Size = new System.Drawing.Size(62, 20);
             this.fileSizeNumericUpDown.TabIndex = 5;

@@ -104,7 +104,7 @@ namespace Logging.Tests
 
                 console.Find<ComboBox>("logFileFormatComboBox").SelectedIndex = 1;
                 console.Find<RadioButton>("fileSizeRadioButton").Checked = true;
-                console.Find<NumericUpDown>("fileSizeNumericUpDown").Value = 7;
+                console.Find<NumericUpDown>("fileSizeNumericUpDown").Value = 3000;
                 console.Find<CheckBox>("rolloverCheckBox").Checked = true;
                 console.Find<TextBox>("logFileDirectoryTextBox").Text = "/srv/logs";
                 console.Click("applyButton");
@@ -112,7 +112,7 @@ namespace Logging.Tests
                 var logFile = console.Element("system.applicationHost/sites/siteDefaults/logFile");
                 Assert.Equal("NCSA", (string)logFile.Attribute("logFormat"));
                 Assert.Equal("MaxSize", (string)logFile.Attribute("period"));
-                Assert.Equal("7340032", (string)logFile.Attribute("truncateSize"));
+                Assert.Equal("3145728000", (string)logFile.Attribute("truncateSize"));
                 Assert.Equal("true", (string)logFile.Attribute("localTimeRollover"));
                 Assert.Equal("/srv/logs", (string)logFile.Attribute("directory"));
                 Assert.Equal("/var/log/webserver/site1", (string)console.Element("system.applicationHost/sites/site/logFile").Attribute("directory"));
@@ -152,10 +152,12 @@ namespace Logging.Tests
 
                 console.Find<RadioButton>("weeklyRadioButton").Checked = true;
                 console.Find<ComboBox>("logFileFormatComboBox").SelectedIndex = 3;
+                console.Find<NumericUpDown>("fileSizeNumericUpDown").Value = 3072;
                 console.Click("applyButton");
 
                 Assert.Equal("Weekly", (string)console.Element("system.applicationHost/sites/site/logFile").Attribute("period"));
                 Assert.Equal("Custom", (string)console.Element("system.applicationHost/sites/site/logFile").Attribute("logFormat"));
+                Assert.Equal("3221225472", (string)console.Element("system.applicationHost/sites/site/logFile").Attribute("truncateSize"));
                 Assert.Equal("Daily", (string)console.Element("system.applicationHost/sites/siteDefaults/logFile").Attribute("period"));
             }
         }
