@@ -237,8 +237,9 @@ namespace Microsoft.Web.Management.Iis.Client
 
         /// <summary>
         /// Runs after the background fetch. If the result is not a PropertyBag, the fields and
-        /// controls stay as they were. Only Site mode reads the field flags and the log format, so
-        /// the other modes keep the field defaults.
+        /// controls stay as they were; a failed fetch or a value that cannot be converted is shown
+        /// to the user. Site mode reads the field flags and the log format, W3C mode the field
+        /// flags, and binary mode keeps the field defaults.
         /// </summary>
         private void EndGetProperties(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -263,6 +264,7 @@ namespace Microsoft.Web.Management.Iis.Client
                     else if (_loggingMode == LoggingMode.W3c)
                     {
                         propertyBag = (PropertyBag)_properties[(int)ConfigurationProperty.Central];
+                        _logExtFileFlags = (LogExtFileFlags)propertyBag[(int)ConfigurationProperty.LogExtFileFlags];
                     }
 
                     _enabled = (bool)propertyBag[(int)ConfigurationProperty.Enabled];
@@ -355,8 +357,7 @@ namespace Microsoft.Web.Management.Iis.Client
                         break;
                 }
                 
-                // Only Site mode stores the format and field flags. The central modes have no such
-                // entries written here.
+                // Site mode stores the format and field flags, W3C mode the field flags only.
                 propertyBag[(int)ConfigurationProperty.LogExtFileFlags] = (int)_logExtFileFlags;
                 propertyBag[(int)ConfigurationProperty.LogFile] = (int)_logFileFormat;
             }
@@ -367,6 +368,7 @@ namespace Microsoft.Web.Management.Iis.Client
             else if (_loggingMode == LoggingMode.W3c)
             {
                 propertyBag = (PropertyBag)_properties[(int)ConfigurationProperty.Central];
+                propertyBag[(int)ConfigurationProperty.LogExtFileFlags] = (int)_logExtFileFlags;
             }
 
             propertyBag[(int)ConfigurationProperty.Enabled] = _enabled;
@@ -580,8 +582,8 @@ namespace Microsoft.Web.Management.Iis.Client
         }
 
         /// <summary>
-        /// Edits the field flags for site defaults only. The flags are kept, and the page marked
-        /// dirty, only when the dialog returns OK.
+        /// Edits the field flags for site defaults and the central W3C log file. The flags are kept,
+        /// and the page marked dirty, only when the dialog returns OK.
         /// </summary>
         public void ShowSiteFlags()
         {

@@ -30,12 +30,12 @@ namespace Microsoft.Web.Management.Iis.Client
             PropertyBag settings = new PropertyBag();
             settings[LoggingPropertyIndexes.LOG_ELEMENT_INDEX] = logSettings;
             settings[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX] = httpLogSettings;
-            settings[LoggingPropertyIndexes.BINARY_ELEMENT_INDEX] = GetLogFileSettings(log.GetChildElement("centralBinaryLogFile"), false);
-            settings[LoggingPropertyIndexes.W3C_ELEMENT_INDEX] = GetLogFileSettings(log.GetChildElement("centralW3CLogFile"), false);
-            settings[LoggingPropertyIndexes.SITE_DEFAULTS_ELEMENT_INDEX] = GetLogFileSettings(GetSiteDefaultsLogFile(configuration), true);
+            settings[LoggingPropertyIndexes.BINARY_ELEMENT_INDEX] = GetLogFileSettings(log.GetChildElement("centralBinaryLogFile"), false, false);
+            settings[LoggingPropertyIndexes.W3C_ELEMENT_INDEX] = GetLogFileSettings(log.GetChildElement("centralW3CLogFile"), true, false);
+            settings[LoggingPropertyIndexes.SITE_DEFAULTS_ELEMENT_INDEX] = GetLogFileSettings(GetSiteDefaultsLogFile(configuration), true, true);
             if (ConfigurationPath.PathType == ConfigurationPathType.Site)
             {
-                settings[LoggingPropertyIndexes.SITE_ELEMENT_INDEX] = GetLogFileSettings(GetSiteLogFile(serverManager), true);
+                settings[LoggingPropertyIndexes.SITE_ELEMENT_INDEX] = GetLogFileSettings(GetSiteLogFile(serverManager), true, true);
             }
             return settings;
         }
@@ -62,12 +62,12 @@ namespace Microsoft.Web.Management.Iis.Client
 
         public bool UpdateCentralBinaryLogSettings(PropertyBag propertyBag)
         {
-            return UpdateCentralLogSettings("centralBinaryLogFile", propertyBag);
+            return UpdateCentralLogSettings("centralBinaryLogFile", propertyBag, false);
         }
 
         public bool UpdateCentralW3cLogSettings(PropertyBag propertyBag)
         {
-            return UpdateCentralLogSettings("centralW3CLogFile", propertyBag);
+            return UpdateCentralLogSettings("centralW3CLogFile", propertyBag, true);
         }
 
         /// <summary>
@@ -79,16 +79,16 @@ namespace Microsoft.Web.Management.Iis.Client
             ConfigurationElement logFile = ConfigurationPath.PathType == ConfigurationPathType.Site
                 ? GetSiteLogFile(serverManager)
                 : GetSiteDefaultsLogFile(serverManager.GetApplicationHostConfiguration());
-            SetLogFileSettings(logFile, propertyBag, true);
+            SetLogFileSettings(logFile, propertyBag, true, true);
             serverManager.CommitChanges();
             return true;
         }
 
-        private bool UpdateCentralLogSettings(string elementName, PropertyBag propertyBag)
+        private bool UpdateCentralLogSettings(string elementName, PropertyBag propertyBag, bool hasFields)
         {
             ServerManager serverManager = new ServerManager(ApplicationHostConfigurationPath);
             ConfigurationSection log = serverManager.GetApplicationHostConfiguration().GetSection("system.applicationHost/log");
-            SetLogFileSettings(log.GetChildElement(elementName), propertyBag, false);
+            SetLogFileSettings(log.GetChildElement(elementName), propertyBag, hasFields, false);
             serverManager.CommitChanges();
             return true;
         }
@@ -103,7 +103,10 @@ namespace Microsoft.Web.Management.Iis.Client
             return configuration.GetSection("system.applicationHost/sites").GetChildElement("siteDefaults").GetChildElement("logFile");
         }
 
-        private static PropertyBag GetLogFileSettings(ConfigurationElement logFile, bool isSiteLogFile)
+        /// <summary>
+        /// A W3C log file has the fields (logExtFileFlags); only a site's log file has its format.
+        /// </summary>
+        private static PropertyBag GetLogFileSettings(ConfigurationElement logFile, bool hasFields, bool isSiteLogFile)
         {
             PropertyBag propertyBag = new PropertyBag();
             propertyBag[LoggingPropertyIndexes.ENABLED_INDEX] = logFile["enabled"];
@@ -111,24 +114,30 @@ namespace Microsoft.Web.Management.Iis.Client
             propertyBag[LoggingPropertyIndexes.PERIOD_INDEX] = logFile["period"];
             propertyBag[LoggingPropertyIndexes.TRUNCATE_SIZE_INDEX] = logFile["truncateSize"];
             propertyBag[LoggingPropertyIndexes.LOCAL_TIME_ROLLOVER_INDEX] = logFile["localTimeRollover"];
-            if (isSiteLogFile)
+            if (hasFields)
             {
                 propertyBag[LoggingPropertyIndexes.LOG_EXT_FILE_FLAGS_INDEX] = logFile["logExtFileFlags"];
+            }
+            if (isSiteLogFile)
+            {
                 propertyBag[LoggingPropertyIndexes.LOG_FILE_FORMAT_INDEX] = logFile["logFormat"];
             }
             return propertyBag;
         }
 
-        private static void SetLogFileSettings(ConfigurationElement logFile, PropertyBag propertyBag, bool isSiteLogFile)
+        private static void SetLogFileSettings(ConfigurationElement logFile, PropertyBag propertyBag, bool hasFields, bool isSiteLogFile)
         {
             logFile["enabled"] = (bool)propertyBag[LoggingPropertyIndexes.ENABLED_INDEX];
             logFile["directory"] = (string)propertyBag[LoggingPropertyIndexes.DIRECTORY_INDEX];
             logFile["period"] = Convert.ToInt32(propertyBag[LoggingPropertyIndexes.PERIOD_INDEX]);
             logFile["truncateSize"] = Convert.ToInt64(propertyBag[LoggingPropertyIndexes.TRUNCATE_SIZE_INDEX]);
             logFile["localTimeRollover"] = (bool)propertyBag[LoggingPropertyIndexes.LOCAL_TIME_ROLLOVER_INDEX];
-            if (isSiteLogFile)
+            if (hasFields)
             {
                 logFile["logExtFileFlags"] = Convert.ToInt32(propertyBag[LoggingPropertyIndexes.LOG_EXT_FILE_FLAGS_INDEX]);
+            }
+            if (isSiteLogFile)
+            {
                 logFile["logFormat"] = Convert.ToInt32(propertyBag[LoggingPropertyIndexes.LOG_FILE_FORMAT_INDEX]);
             }
         }

@@ -130,10 +130,23 @@ namespace Logging.Tests
                 Assert.False(console.Find<ComboBox>("logFileFormatComboBox").Visible);
                 Assert.Equal(offersAdvanced, console.Task("ShowAdvanced") != null);
 
+                bool userNameLoaded = false;
+                if (offersAdvanced)
+                {
+                    ConsoleFixture.WithModal(() => console.Click("ShowAdvanced"), dialog =>
+                    {
+                        userNameLoaded = ((CheckBox)dialog.Controls.Find("userNameCheckBox", true).Single()).Checked;
+                        ((CheckBox)dialog.Controls.Find("cookieCheckBox", true).Single()).Checked = true;
+                        ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
+                    });
+                }
+                Assert.Equal(offersAdvanced, userNameLoaded);
                 console.Find<RadioButton>("monthlyRadioButton").Checked = true;
                 console.Find<CheckBox>("enableLoggingCheckBox").Checked = false;
                 console.Click("applyButton");
 
+                Assert.Equal(offersAdvanced ? "Date, Time, ClientIP, UserName, ServerIP, Method, UriStem, UriQuery, HttpStatus, Win32Status, ServerPort, UserAgent, Cookie, HttpSubStatus" : null,
+                    (string)console.Element("system.applicationHost/log/" + element).Attribute("logExtFileFlags"));
                 Assert.Equal("Monthly", (string)console.Element("system.applicationHost/log/" + element).Attribute("period"));
                 Assert.Equal("false", (string)console.Element("system.applicationHost/log/" + element).Attribute("enabled"));
                 Assert.Equal("20971520", (string)console.Element("system.applicationHost/log/centralBinaryLogFile").Attribute("truncateSize"));
