@@ -600,7 +600,7 @@ namespace Microsoft.Web.Management.Iis.Client
                 _logExtFileFlags = dialog.LogExtFileFlags;
                 UpdateState(true);
             }
-
+            dialog.Dispose();
         }
 
         /// <summary>
