@@ -18,21 +18,21 @@ namespace Microsoft.Web.Management.Iis.Client
             // The page registration calls below use panel without a null check, so the
             // IControlPanel service must be available.
             IControlPanel panel = serviceProvider.GetService(typeof(IControlPanel)) as IControlPanel;
-            ModulePageInfo p1 = new ModulePageInfo(this,
+            ModulePageInfo serverPageInfo = new ModulePageInfo(this,
                 typeof(ServerLoggingPage),
                 Resources.ServerLoggingUiModuleTitle,
                 Resources.ServerLoggingUiModuleDescription,
                 Resources.ShowRulelinesHS,
                 Resources.ShowRulelinesHS);
 
-            ModulePageInfo p2 = new ModulePageInfo(this,
+            ModulePageInfo sitePageInfo = new ModulePageInfo(this,
                 typeof(SiteLoggingPage),
                 Resources.SiteLoggingUiModuleTitle,
                 Resources.SiteLoggingUiModuleDescription,
                 Resources.ShowRulelinesHS,
                 Resources.ShowRulelinesHS);
 
-            ModulePageInfo p3 = new ModulePageInfo(this,
+            ModulePageInfo centralPageInfo = new ModulePageInfo(this,
                 typeof(CentralLoggingPage),
                 Resources.CentralLoggingUiModuleTitle,
                 Resources.CentralLoggingUiModuleDescription,
@@ -41,11 +41,11 @@ namespace Microsoft.Web.Management.Iis.Client
 
 
             // these are the definitions for the different levels we can show this ui on
-            panel.RegisterPage(ControlPanelCategoryInfo.HealthAndDiagnostics, p1);
-            panel.RegisterPage(ControlPanelCategoryInfo.HealthAndDiagnostics, p2);
+            panel.RegisterPage(ControlPanelCategoryInfo.HealthAndDiagnostics, serverPageInfo);
+            panel.RegisterPage(ControlPanelCategoryInfo.HealthAndDiagnostics, sitePageInfo);
             // Registered without a category, so it is not grouped under Health and Diagnostics;
             // ServerLoggingPage reaches it by navigation.
-            panel.RegisterPage(p3);
+            panel.RegisterPage(centralPageInfo);
         }
 
         /// <summary>
