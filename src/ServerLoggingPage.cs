@@ -131,10 +131,8 @@ namespace Microsoft.Web.Management.Iis.Client
                 Cursor.Current = Cursors.WaitCursor;
                 // Key 11 holds the central log file settings (mode and UTF-8); key 15 holds the
                 // httpLogging settings (dontLog and selective logging).
-                PropertyBag logSettings = (PropertyBag) _properties[11];
-                _moduleProxy.UpdateApplicationHostLogSettings(logSettings);
-                PropertyBag logSettings2 = (PropertyBag) _properties[15];
-                _moduleProxy.UpdateHttpLogSettings(logSettings2);
+                _moduleProxy.UpdateApplicationHostLogSettings((PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX]);
+                _moduleProxy.UpdateHttpLogSettings((PropertyBag)_properties[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX]);
                 result = true;
                 // Cleared only once both updates are saved, so a failed save stays pending.
                 _hasChanges = false;
@@ -157,7 +155,7 @@ namespace Microsoft.Web.Management.Iis.Client
         {
             // Runs on the background worker, so it must not touch controls; the result is handed
             // to EndGetProperties.
-            e.Result = _moduleProxy.GetConfigurationSettings() as PropertyBag;
+            e.Result = _moduleProxy.GetConfigurationSettings();
         }
 
         /// <summary>
@@ -177,7 +175,7 @@ namespace Microsoft.Web.Management.Iis.Client
         public void ConfigureSettings(LoggingMode mode)
         {
             PropertyBag newMode = new PropertyBag();
-            newMode[0] = mode;
+            newMode[(int)ConfigurationProperty.Scope] = mode;
             // Do not pass in site, path is the same
             // Goto Central Logging Page and pass in LoggingMode  
             Navigate(typeof (CentralLoggingPage), newMode);
@@ -195,14 +193,14 @@ namespace Microsoft.Web.Management.Iis.Client
                 _properties = e.Result as PropertyBag;
                 if (_properties != null)
                 {
-                    PropertyBag httpLogging = (PropertyBag)_properties[15];
-                    PropertyBag centrallogFile = (PropertyBag)_properties[11];
-                    _dontLog = (bool)httpLogging[0];
-                    _selectiveLogging = (SelectiveLogging)httpLogging[1];
-                    _httpLoggingIsLocked = (bool)httpLogging[40];
-                    _loggingMode = (LoggingMode)centrallogFile[2];
-                    _logInUtf8 = (bool)centrallogFile[3];
-                    _ahLoggingIsLocked = (bool)centrallogFile[40];
+                    PropertyBag httpLogging = (PropertyBag)_properties[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX];
+                    PropertyBag log = (PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX];
+                    _dontLog = (bool)httpLogging[LoggingPropertyIndexes.HTTP_DONT_LOG_INDEX];
+                    _selectiveLogging = (SelectiveLogging)httpLogging[LoggingPropertyIndexes.HTTP_SELECTIVE_LOGGING_INDEX];
+                    _httpLoggingIsLocked = (bool)httpLogging[LoggingPropertyIndexes.IS_LOCKED_INDEX];
+                    _loggingMode = (LoggingMode)log[LoggingPropertyIndexes.CENTRAL_LOG_FILE_MODE_INDEX];
+                    _logInUtf8 = (bool)log[LoggingPropertyIndexes.CENTRAL_LOG_IN_UTF8_INDEX];
+                    _ahLoggingIsLocked = (bool)log[LoggingPropertyIndexes.IS_LOCKED_INDEX];
                     InitializeUI();
                 }
             }
@@ -256,18 +254,18 @@ namespace Microsoft.Web.Management.Iis.Client
             {
                 _selectiveLogging = SelectiveLogging.LogSuccessful;
             }
-            PropertyBag serverLoggingSettings = (PropertyBag)_properties[11];
-            serverLoggingSettings[2] = _loggingMode;
-            serverLoggingSettings[3] = _logInUtf8;
+            PropertyBag logSettings = (PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX];
+            logSettings[LoggingPropertyIndexes.CENTRAL_LOG_FILE_MODE_INDEX] = _loggingMode;
+            logSettings[LoggingPropertyIndexes.CENTRAL_LOG_IN_UTF8_INDEX] = _logInUtf8;
 
-            PropertyBag logSettings = (PropertyBag)_properties[15];
-            logSettings[0] = _dontLog;
-            logSettings[1] = _selectiveLogging;
+            PropertyBag httpLogSettings = (PropertyBag)_properties[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX];
+            httpLogSettings[LoggingPropertyIndexes.HTTP_DONT_LOG_INDEX] = _dontLog;
+            httpLogSettings[LoggingPropertyIndexes.HTTP_SELECTIVE_LOGGING_INDEX] = _selectiveLogging;
 
             // Writes the bags back under the same keys. They are the same instances that were just
             // changed, so this store has no further effect.
-            _properties[11] = serverLoggingSettings;
-            _properties[15] = logSettings;
+            _properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX] = logSettings;
+            _properties[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX] = httpLogSettings;
         }
 
         private void InitializeUI()
