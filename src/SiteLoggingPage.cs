@@ -76,8 +76,7 @@ namespace Microsoft.Web.Management.Iis.Client {
 
                 // GetSettingsFromUI has just copied the control values into this bag, so it is
                 // what gets sent to the server.
-                PropertyBag wizSettings = (PropertyBag)_properties[14];
-                _moduleProxy.UpdateSiteSettings(wizSettings);
+                _moduleProxy.UpdateSiteSettings((PropertyBag)_properties[LoggingPropertyIndexes.SITE_ELEMENT_INDEX]);
                 succeeded = true;
                 // The dirty flag is cleared only once the update succeeded.
                 _hasChanges = false;
@@ -126,24 +125,23 @@ namespace Microsoft.Web.Management.Iis.Client {
                     // the directory, 6 is the period, 7 is the truncate size, 8 is local-time
                     // rollover, 9 is the field flags and 10 is the format. GetSettingsFromUI
                     // writes back into this same bag using the same keys.
-                    PropertyBag result = (PropertyBag)_properties[14];
+                    PropertyBag result = (PropertyBag)_properties[LoggingPropertyIndexes.SITE_ELEMENT_INDEX];
 
-                    _enabled = (bool)result[4];
-                    _period = (LoggingRolloverPeriod)result[6];
-                    _directory = (string)result[5];
+                    _enabled = (bool)result[LoggingPropertyIndexes.ENABLED_INDEX];
+                    _period = (LoggingRolloverPeriod)result[LoggingPropertyIndexes.PERIOD_INDEX];
+                    _directory = (string)result[LoggingPropertyIndexes.DIRECTORY_INDEX];
                     // The server reports the truncate size in bytes, but the page keeps whole
                     // megabytes, so the value is divided twice by 1024 and any remainder is
                     // dropped. For example, 5242880 bytes becomes 5, and 1048575 bytes becomes 0.
-                    int truncateSize = (int)((long)result[7] / 1024 / 1024);
-                    _truncateSize = truncateSize;
-                    _localTimeRollover = (bool)result[8];
-                    _logExtFileFlags = (LogExtFileFlags)result[9];
-                    _logFileFormat = (LogFormat)result[10];
+                    _truncateSize = (int)((long)result[LoggingPropertyIndexes.TRUNCATE_SIZE_INDEX] / 1024 / 1024);
+                    _localTimeRollover = (bool)result[LoggingPropertyIndexes.LOCAL_TIME_ROLLOVER_INDEX];
+                    _logExtFileFlags = (LogExtFileFlags)result[LoggingPropertyIndexes.LOG_EXT_FILE_FLAGS_INDEX];
+                    _logFileFormat = (LogFormat)result[LoggingPropertyIndexes.LOG_FILE_FORMAT_INDEX];
 
                     // Key 11 holds a separate bag, and its key 2 gives the logging mode. That mode
                     // decides whether the page is editable at all.
-                    PropertyBag maintenanceProps = (PropertyBag)_properties[11];
-                    _loggingMode = (LoggingMode)maintenanceProps[2];
+                    PropertyBag logSettings = (PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX];
+                    _loggingMode = (LoggingMode)logSettings[LoggingPropertyIndexes.CENTRAL_LOG_FILE_MODE_INDEX];
 
                     // Repopulate the UI with updated properties from the server
                     InitializeUI();
@@ -209,20 +207,19 @@ namespace Microsoft.Web.Management.Iis.Client {
             // The edits are written into the bag that was last read from the server, so any keys
             // the page does not touch are sent back unchanged. This must run after a successful
             // load, because _properties[14] comes from EndGetProperties.
-            PropertyBag settingsProps = (PropertyBag)_properties[14];
-            settingsProps[4] = _enabled;
-            settingsProps[6] = (int)_period;
-            settingsProps[5] = _directory;
+            PropertyBag settingsProps = (PropertyBag)_properties[LoggingPropertyIndexes.SITE_ELEMENT_INDEX];
+            settingsProps[LoggingPropertyIndexes.ENABLED_INDEX] = _enabled;
+            settingsProps[LoggingPropertyIndexes.PERIOD_INDEX] = (int)_period;
+            settingsProps[LoggingPropertyIndexes.DIRECTORY_INDEX] = _directory;
             // This converts the megabytes shown in the spinner back to bytes for the server. For
             // example, 5 becomes 5 * 1024 * 1024 = 5242880.
-            long truncateInBytes = (long)_truncateSize * 1024 * 1024;
-            settingsProps[7] = truncateInBytes;
-            settingsProps[8] = _localTimeRollover;
+            settingsProps[LoggingPropertyIndexes.TRUNCATE_SIZE_INDEX] = (long)_truncateSize * 1024 * 1024;
+            settingsProps[LoggingPropertyIndexes.LOCAL_TIME_ROLLOVER_INDEX] = _localTimeRollover;
             // The field flags are not edited on this page. They come from the last load or from
             // ShowSiteFlags.
-            settingsProps[9] = (int)_logExtFileFlags;
-            settingsProps[10] = (int)_logFileFormat;
-            _properties[14] = settingsProps;
+            settingsProps[LoggingPropertyIndexes.LOG_EXT_FILE_FLAGS_INDEX] = (int)_logExtFileFlags;
+            settingsProps[LoggingPropertyIndexes.LOG_FILE_FORMAT_INDEX] = (int)_logFileFormat;
+            _properties[LoggingPropertyIndexes.SITE_ELEMENT_INDEX] = settingsProps;
         }
 
         private void InitializeUI() {
@@ -255,7 +252,7 @@ namespace Microsoft.Web.Management.Iis.Client {
             rolloverCheckBox.Checked = _localTimeRollover;
             // Setting the controls above fires their change handlers, which mark the page dirty.
             // The flag is therefore cleared afterwards, further down in this method.
-            fileSizeNumericUpDown.Value = (decimal)_truncateSize;
+            fileSizeNumericUpDown.Value = _truncateSize;
 
             switch (_logFileFormat) {
                 case LogFormat.Custom:
@@ -787,9 +784,9 @@ namespace Microsoft.Web.Management.Iis.Client {
 
                 // Index 2 is W3c and index 3 is Custom in the combo order. The advanced fields
                 // task is enabled only for these two formats.
-                var isCustom = ((_owner.logFileFormatComboBox.SelectedIndex == 2) || (_owner.logFileFormatComboBox.SelectedIndex == 3));
-                var task = new Microsoft.Web.Management.Client.Win32.MethodTaskItem("ShowAdvanced", "Advanced configuration", "Actions");
-                task.Enabled = isCustom;
+                var isW3cOrCustom = ((_owner.logFileFormatComboBox.SelectedIndex == 2) || (_owner.logFileFormatComboBox.SelectedIndex == 3));
+                var task = new MethodTaskItem("ShowAdvanced", "Advanced configuration", "Actions");
+                task.Enabled = isW3cOrCustom;
 
                 items.Add(task);
 
