@@ -272,8 +272,7 @@ namespace Microsoft.Web.Management.Iis.Client
                     _directory = (string)propertyBag[(int)ConfigurationProperty.Directory];
                     // Sizes are stored in bytes as a long and shown here in whole megabytes; for
                     // example 20971520 becomes 20, and any remainder under 1 MB is dropped.
-                    int truncateSize = (int)((long)propertyBag[(int)ConfigurationProperty.TruncateSize] / 1024 / 1024);
-                    _truncateSize = truncateSize;
+                    _truncateSize = (int)((long)propertyBag[(int)ConfigurationProperty.TruncateSize] / 1024 / 1024);
                     _localTimeRollover = (bool)propertyBag[(int)ConfigurationProperty.LocalTimeRollover];
                     
                     // The controls are filled only after every field above has been read, so the
@@ -343,16 +342,16 @@ namespace Microsoft.Web.Management.Iis.Client
                 // If nothing is selected (-1), the previous format is kept.
                 switch (logFileFormatComboBox.SelectedIndex)
                 {
-                    case (0):
+                    case 0:
                         _logFileFormat = LogFormat.Iis;
                         break;
-                    case (1):
+                    case 1:
                         _logFileFormat = LogFormat.Ncsa;
                         break;
-                    case (2):
+                    case 2:
                         _logFileFormat = LogFormat.W3c;
                         break;
-                    case (3):
+                    case 3:
                         _logFileFormat = LogFormat.Custom;
                         break;
                 }
@@ -376,8 +375,7 @@ namespace Microsoft.Web.Management.Iis.Client
             propertyBag[(int)ConfigurationProperty.Directory] = _directory;
             // Converts the megabytes from the spinner back to bytes for storage; for example 20
             // becomes 20971520.
-            long truncateSize = (long)_truncateSize * 1024 * 1024;
-            propertyBag[(int)ConfigurationProperty.TruncateSize] = truncateSize;
+            propertyBag[(int)ConfigurationProperty.TruncateSize] = (long)_truncateSize * 1024 * 1024;
             propertyBag[(int)ConfigurationProperty.LocalTimeRollover] = _localTimeRollover;
             
             if (_loggingMode == LoggingMode.Site)
@@ -564,16 +562,16 @@ namespace Microsoft.Web.Management.Iis.Client
             string logFormat = "";
             switch (logFileFormatComboBox.SelectedIndex)
             {
-                case (0):
+                case 0:
                     logFormat = LogFormat.Iis.ToString();
                     break;
-                case (1):
+                case 1:
                     logFormat = LogFormat.Ncsa.ToString();
                     break;
-                case (2):
+                case 2:
                     logFormat = LogFormat.W3c.ToString();
                     break;
-                case (3):
+                case 3:
                     logFormat = LogFormat.Custom.ToString();
                     break;
             }
