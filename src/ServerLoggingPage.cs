@@ -194,13 +194,13 @@ namespace Microsoft.Web.Management.Iis.Client
                 if (_properties != null)
                 {
                     PropertyBag httpLogging = (PropertyBag)_properties[LoggingPropertyIndexes.HTTP_ELEMENT_INDEX];
-                    PropertyBag log = (PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX];
+                    PropertyBag logSettings = (PropertyBag)_properties[LoggingPropertyIndexes.LOG_ELEMENT_INDEX];
                     _dontLog = (bool)httpLogging[LoggingPropertyIndexes.HTTP_DONT_LOG_INDEX];
                     _selectiveLogging = (SelectiveLogging)httpLogging[LoggingPropertyIndexes.HTTP_SELECTIVE_LOGGING_INDEX];
                     _httpLoggingIsLocked = (bool)httpLogging[LoggingPropertyIndexes.IS_LOCKED_INDEX];
-                    _loggingMode = (LoggingMode)log[LoggingPropertyIndexes.CENTRAL_LOG_FILE_MODE_INDEX];
-                    _logInUtf8 = (bool)log[LoggingPropertyIndexes.CENTRAL_LOG_IN_UTF8_INDEX];
-                    _ahLoggingIsLocked = (bool)log[LoggingPropertyIndexes.IS_LOCKED_INDEX];
+                    _loggingMode = (LoggingMode)logSettings[LoggingPropertyIndexes.CENTRAL_LOG_FILE_MODE_INDEX];
+                    _logInUtf8 = (bool)logSettings[LoggingPropertyIndexes.CENTRAL_LOG_IN_UTF8_INDEX];
+                    _ahLoggingIsLocked = (bool)logSettings[LoggingPropertyIndexes.IS_LOCKED_INDEX];
                     InitializeUI();
                 }
             }
